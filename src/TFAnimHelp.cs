@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Loops a pop-in scale tween, switching between Tex1 and Tex2 every 1.8 seconds.
+/// </summary>
+public class TFAnimHelp:MonoBehaviour
+{
+	public Texture2D Tex1;
+	public Texture2D Tex2;
+    IEnumerator Start()
+    {
+		while (true)
+		{
+			Vector3 scale1 = new Vector3(1,1,1);
+            TweenScale.Begin(gameObject, 0.5f, scale1).animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 1), new Keyframe(1, 1, 1, 0));
+            yield return new WaitForSeconds(1.8f);
+			renderer.material.mainTexture=Tex2;
+			gameObject.transform.localScale=Vector3.zero;
+			 TweenScale.Begin(gameObject, 0.5f, scale1).animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 1), new Keyframe(1, 1, 1, 0));
+            yield return new WaitForSeconds(1.8f);
+			renderer.material.mainTexture=Tex1;
+			gameObject.transform.localScale=Vector3.zero;
+		}
+    }
+	void Update()
+	{
+	}
+}
