@@ -59,6 +59,10 @@ public class TFCtrlSeceltPannel : MonoBehaviour {
 			this.gameObject.SetActive( false);
 			NetData.Player1pActive = Selected[0];
 			NetData.Player2pActive= Selected[1];
+			TFGameManager.CtrlId = new int[]{-1,-1};
+			int n = 0;
+			for (int i = 0; i < Playernum; ++i)
+				if (Selected[i]) TFGameManager.CtrlId[n++] = i;
 		}
 		else if (keydata.Player1KeyDown(true) == NetKeyCode.keyesc)
 		{

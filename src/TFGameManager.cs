@@ -143,6 +143,7 @@ public class TFGameManager : MonoBehaviour
 			Players[0].GetComponent<TFCharacterControl>().other=Players[1].GetComponent<TFCharacterControl>();
 			Players[1].GetComponent<TFCharacterControl>().other=Players[0].GetComponent<TFCharacterControl>();
 		}
+		InstCloud();
 		StartCoroutine(CheckTime());
         StartCoroutine(CountPlayTime());
     }

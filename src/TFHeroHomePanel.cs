@@ -30,6 +30,7 @@ public class TFHeroHomePanel : MonoBehaviour {
 	void Start () {
 		
 		StartCoroutine(PlayAudio());
+		StartCoroutine(AddLabelEffect());
 		
 		// Joystick input stays detached until PlayAudio reattaches it after the second clip, about
 		// 2 seconds in.

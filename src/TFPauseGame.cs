@@ -63,7 +63,8 @@ public class TFPauseGame : MonoBehaviour {
 			Application.LoadLevel("GameWelcome");
 		}
 
-		// Also runs for BackMenu, because timeScale carries over into the loaded scene.
+		// Also runs for BackMenu, because timeScale and the pause flag carry over into the loaded scene.
+		TFWaterHelpManager.Game_Pause = false;
 		Time.timeScale = 1;
 		if (Audio_Back != null)
 		Audio_Back.Play();
