@@ -97,7 +97,7 @@ public class TFWaterHeroCtrl : MonoBehaviour {
 			// Height is forced to 18 every frame, so movement stays on a flat plane.
 			transform.position = new Vector3 (transform.position.x, 18, transform.position.z);
 			//控制朝哪边走
-			transform.Translate (Vector3.forward * Time.deltaTime * 13, Space.World);
+			transform.Translate (Vector3.forward * Time.deltaTime * 13, Space.Self);
 		} else if (curStatus == PLayerStatus.Back) {
 			//如果回到了起点 就播放什么都没抓到的动作
 			Vector3 targetDir = startPos - transform.position;
@@ -107,7 +107,7 @@ public class TFWaterHeroCtrl : MonoBehaviour {
 			// Only the yaw is kept after the Lerp, so the hero never tilts while turning home.
 			transform.eulerAngles = new Vector3 (0, transform.eulerAngles.y, 0);
 			transform.position = new Vector3 (transform.position.x, 18, transform.position.z);
-			transform.Translate (Vector3.forward * Time.deltaTime * 8, Space.World);
+			transform.Translate (Vector3.forward * Time.deltaTime * 8, Space.Self);
 			Vector3 yStart = new Vector3(startPos.x,18, startPos.z);
 			// Compared at height 18 because the hero's y is always 18. Arriving within 1 unit
 			// resets it to Wait.
@@ -122,7 +122,7 @@ public class TFWaterHeroCtrl : MonoBehaviour {
 			//又出去的情况者 就 用个函数转
 			transform.eulerAngles = Vector3.Lerp (transform.eulerAngles, Destangle, Time.deltaTime * 5);
 			transform.position = new Vector3 (transform.position.x, 18, transform.position.z);
-			transform.Translate (Vector3.forward * Time.deltaTime * 8, Space.World);
+			transform.Translate (Vector3.forward * Time.deltaTime * 8, Space.Self);
 			// The carry ends once z drops below 240 and hands over to the normal return.
 			if (transform.position.z < 240) {
 				animator.SetBool ("Attack_Water", false);
