@@ -147,6 +147,18 @@ public static class Scenes
 
 	// ---- prefabs ----
 
+	/// <summary>A person or a rock in the pool: a box at the height the hero flies.</summary>
+	static TFWaterPeopel InWater(string name, string tag, string clip)
+	{
+		GameObject go = Prefab(name);
+		go.tag = tag;
+		TFWaterPeopel person = go.AddComponent<TFWaterPeopel>();
+		Box(go, 1f, 2f, 1f);
+		person.clip = Clip(clip);
+		person.StartPosy = 17.5f;
+		return person;
+	}
+
 	/// <summary>The hero of the room and the flight: control on the root, a Player-tagged body.</summary>
 	static GameObject Hero(int index)
 	{
@@ -415,28 +427,13 @@ public static class Scenes
 		manager.pfbMans = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject man = Prefab("Man" + i);
-			man.tag = "Man";
-			TFWaterPeopel person = man.AddComponent<TFWaterPeopel>();
-			Box(man, 1f, 2f, 1f);
-			man.AddComponent<Animator>();
-			person.clip = Clip("help");
-			person.StartPosy = 17.5f;
-			person.Waters = Obj("Water", man.transform);
+			TFWaterPeopel person = InWater("Man" + i, "Man", "help");
+			person.gameObject.AddComponent<Animator>();
+			person.Waters = Obj("Water", person.transform);
 			person.FollowPos = new[] { new Vector3(0, -1, 0.8f), new Vector3(0, -1, 0.8f), new Vector3(0, -1.2f, 0.8f), new Vector3(0, -1.2f, 0.8f) };
-			manager.pfbMans[i] = man;
+			manager.pfbMans[i] = person.gameObject;
 		}
-		manager.pfbStones = new GameObject[2];
-		for (int i = 0; i < 2; i++)
-		{
-			GameObject rock = Prefab("Rock" + i);
-			rock.tag = "Stone";
-			TFWaterPeopel person = rock.AddComponent<TFWaterPeopel>();
-			Box(rock, 1f, 2f, 1f);
-			person.clip = Clip("rock");
-			person.StartPosy = 17.5f;
-			manager.pfbStones[i] = rock;
-		}
+		manager.pfbStones = new[] { InWater("Rock0", "Stone", "rock").gameObject, InWater("Rock1", "Stone", "rock").gameObject };
 		manager.PlayersPre = new GameObject[4];
 		for (int i = 0; i < 4; i++) manager.PlayersPre[i] = WaterHero(i);
 		manager.Players = new TFWaterHeroCtrl[2];

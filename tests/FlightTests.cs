@@ -136,7 +136,6 @@ public class FlightTests : GameFixture
 		Assert.Equal(450f, Find("Cloud1").transform.position.z);
 		Assert.Equal(800f, Find("Ground0").transform.position.z);
 
-		int rows = gm.ElementParent.childCount;
 		gm.playtime = 49;
 		Engine.Wait(2.5f);
 		Assert.NotNull(gm.ElementParent.Find("ItemStoneCtrl"));
@@ -152,7 +151,6 @@ public class FlightTests : GameFixture
 		Assert.True(gm.EnviState);
 		Assert.NotNull(gm.NowEnvironment);
 		Assert.Contains(TFGameManager.NowEnvironName, Scenes.EnvironNames);
-		rows = gm.ElementParent.childCount;
 		Engine.Wait(18f);
 		Assert.Equal(95, gm.playtime);
 		Engine.Wait(3f);

@@ -22,7 +22,6 @@ namespace UnityEngine
 	{
 		public Material material;
 		internal bool visible;
-		public bool isVisible { get { return visible; } }
 	}
 
 	public class LineRenderer : Renderer
@@ -217,7 +216,6 @@ namespace UnityEngine
 		}
 
 		public void Play(string stateName) { state = stateName; }
-		public string CurrentState { get { return state; } }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { nameHash = StringToHash("Base Layer." + state) }; }
 
 		public static int StringToHash(string name)

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None, Return, Escape, Space, Tab, Backspace,
+		None, Return, Escape, Space,
 		UpArrow, DownArrow, LeftArrow, RightArrow,
 		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		JoystickButton0,
@@ -87,7 +87,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; Save(); }
 		public static void SetFloat(string key, float value) { values[key] = value; Save(); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 	}
 
 	public static class GUI
