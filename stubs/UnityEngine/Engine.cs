@@ -337,7 +337,6 @@ namespace UnityEngine
 			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
 			GameObject copy = CopyTree(src, map, pairs);
 			copy.name = src.name + "(Clone)";
-			if (src.transform.parent != null) copy.transform.SetParentRaw(src.transform.parent);
 			foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map);
 			foreach (KeyValuePair<Component, Component> p in pairs)
 				if (p.Value is MonoBehaviour)
