@@ -113,11 +113,6 @@ public abstract class UITweener : MonoBehaviour
 		tween.duration = duration;
 		tween.factor = 0f;
 		tween.enabled = true;
-		if (duration <= 0f)
-		{
-			tween.factor = 1f;
-			tween.enabled = false;
-		}
 		return tween;
 	}
 
@@ -143,7 +138,6 @@ public class TweenScale : UITweener
 		TweenScale t = Begin<TweenScale>(go, duration);
 		t.from = go.transform.localScale;
 		t.to = scale;
-		if (duration <= 0f) go.transform.localScale = scale;
 		return t;
 	}
 }
@@ -158,7 +152,6 @@ public class TweenPosition : UITweener
 		TweenPosition t = Begin<TweenPosition>(go, duration);
 		t.from = go.transform.localPosition;
 		t.to = pos;
-		if (duration <= 0f) go.transform.localPosition = pos;
 		return t;
 	}
 }
@@ -173,7 +166,6 @@ public class TweenRotation : UITweener
 		TweenRotation t = Begin<TweenRotation>(go, duration);
 		t.from = go.transform.localRotation;
 		t.to = rot;
-		if (duration <= 0f) go.transform.localRotation = rot;
 		return t;
 	}
 }
