@@ -5,6 +5,14 @@ public class MenuTests : GameFixture
 {
 	static UIButtonColor.State State(string button) { return Get<UIButton>(button).state; }
 
+	/// <summary>Return on the menu's StartGame, then a frame for the panel to start.</summary>
+	static void OpenControlSelect()
+	{
+		Load("GameWelcome");
+		Press(KeyCode.Return);
+		Engine.Frame();
+	}
+
 	[Fact]
 	public void HomeMenuMovesAndWrapsOpensTheShopAndQuits()
 	{
@@ -79,9 +87,7 @@ public class MenuTests : GameFixture
 	[Fact]
 	public void ControlSelectTogglesPlayersAndMovesOnWithTheirIds()
 	{
-		Load("GameWelcome");
-		Press(KeyCode.Return);
-		Engine.Frame();
+		OpenControlSelect();
 		Press(KeyCode.Return);
 		Assert.False(Get<UISprite>("SelectPic1").enabled);
 		Press(KeyCode.RightArrow);
@@ -98,9 +104,7 @@ public class MenuTests : GameFixture
 	[Fact]
 	public void ControlSelectWithPlayerTwoAloneLeadsTheCloudsWithIt()
 	{
-		Load("GameWelcome");
-		Press(KeyCode.Return);
-		Engine.Frame();
+		OpenControlSelect();
 		Press(KeyCode.Return);
 		Press(KeyCode.Space);
 		Press(KeyCode.RightArrow);
@@ -111,9 +115,7 @@ public class MenuTests : GameFixture
 	[Fact]
 	public void ControlSelectEscapeGoesBackToTheMenu()
 	{
-		Load("GameWelcome");
-		Press(KeyCode.Return);
-		Engine.Frame();
+		OpenControlSelect();
 		Press(KeyCode.Escape);
 		Assert.Null(Find("SelectCtrl"));
 		Assert.NotNull(Find("HomePagePanel"));
@@ -123,9 +125,7 @@ public class MenuTests : GameFixture
 	[Fact]
 	public void CharacterSelectSkipsAndRefusesTakenCharactersThenStarts()
 	{
-		Load("GameWelcome");
-		Press(KeyCode.Return);
-		Engine.Frame();
+		OpenControlSelect();
 		Press(KeyCode.Space);
 		Press(KeyCode.RightArrow);
 		Engine.Frame();
