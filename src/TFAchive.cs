@@ -190,6 +190,7 @@ public class TFAchive : MonoBehaviour {
 		// The clicked object's name must hold a two-digit index at characters 6 and 7.
 		int getDate=int.Parse(obj.name.Substring(6,2));
 		ShowArchive(getDate);
+		state=1;
 	}
 
 	void ShowArchive(int index){

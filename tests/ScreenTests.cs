@@ -40,6 +40,8 @@ public class ScreenTests : GameFixture
 		Program.Click("Sprite07");
 		Assert.True(a.ShowPannel.gameObject.activeSelf);
 		Assert.Equal("救援达人", a.ShowName.text);
+		Press(KeyCode.Return);
+		Assert.False(a.ShowPannel.gameObject.activeSelf);
 		Press(KeyCode.Escape);
 		Assert.Equal("GameWelcome", Engine.LevelName);
 	}
