@@ -30,6 +30,8 @@ public static class Program
 		}
 	}
 
+	static bool paused;
+
 	static bool Command(string line)
 	{
 		string[] words = line.Split(' ', 2);
@@ -46,7 +48,8 @@ public static class Program
 				Click(words[1]);
 				return true;
 			case "pause":
-				Engine.Broadcast("OnApplicationPause");
+				paused = !paused;
+				Engine.Broadcast("OnApplicationPause", paused);
 				return true;
 			case "show":
 				Show();

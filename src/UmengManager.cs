@@ -3,8 +3,7 @@ using UnityEngine;
 public class UmengManager : MonoBehaviour
 {
 	/// <summary>
-	/// Starts true and flips on every call, so the calls alternate pause and resume, beginning with
-	/// pause.
+	/// The pause state the engine last reported: true sends pause, false resume.
 	/// </summary>
 	private bool isPause = true;
 
@@ -15,14 +14,13 @@ public class UmengManager : MonoBehaviour
 		Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
 	}
 
-	void OnApplicationPause()
+	void OnApplicationPause(bool pauseStatus)
 	{
+		isPause = pauseStatus;
 		if(isPause)
 			Umeng.Analytics.onPause();
 		else
 			Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
-		
-		isPause = !isPause;
 	}
 	
 	void OnApplicationQuit()

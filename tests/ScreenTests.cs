@@ -77,9 +77,11 @@ public class ScreenTests : GameFixture
 	{
 		Load("GameWelcome");
 		Assert.Contains("start YOUR_UMENG_APP_KEY xiaomi", Umeng.Analytics.Calls);
-		Engine.Broadcast("OnApplicationPause");
+		Engine.Broadcast("OnApplicationPause", false);
+		Assert.Equal("resume YOUR_UMENG_APP_KEY xiaomi", Umeng.Analytics.Calls[Umeng.Analytics.Calls.Count - 1]);
+		Engine.Broadcast("OnApplicationPause", true);
 		Assert.Equal("pause", Umeng.Analytics.Calls[Umeng.Analytics.Calls.Count - 1]);
-		Engine.Broadcast("OnApplicationPause");
+		Engine.Broadcast("OnApplicationPause", false);
 		Assert.Equal("resume YOUR_UMENG_APP_KEY xiaomi", Umeng.Analytics.Calls[Umeng.Analytics.Calls.Count - 1]);
 		Engine.Load("Archive");
 		Application.Quit();

@@ -115,7 +115,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sends a message to every script, as the player does for OnApplicationPause.</summary>
-		public static void Broadcast(string message) { foreach (MonoBehaviour b in behaviours.ToArray()) if (b.gameObject.InScene) Send(b, message); }
+		public static void Broadcast(string message, params object[] args) { foreach (MonoBehaviour b in behaviours.ToArray()) if (b.gameObject.InScene) Send(b, message, args); }
 
 		// ---- the engine's own work ----
 
