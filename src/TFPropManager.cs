@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class TFPropManager : MonoBehaviour
@@ -18,6 +19,9 @@ public class TFPropManager : MonoBehaviour
 	private SetEvent set;
 	private RecoverEvetnt recover;
 	private Transform Effect_Obj;
+	private SetEvent activeSet;
+	private int propCount;
+	private Dictionary<RecoverEvetnt, int> lastCount = new Dictionary<RecoverEvetnt, int>();
 	public AudioSource Audio_CiTie;
 	void Awake()
 	{
@@ -27,14 +31,25 @@ public class TFPropManager : MonoBehaviour
 	private IEnumerator ExcutePropEvent()
 	{
 		RecoverEvetnt currentRecover = recover;
+		int current = 0;
+		if (currentRecover != null)
+		{
+			current = ++propCount;
+			activeSet = set;
+			lastCount[currentRecover] = current;
+		}
 		if (set != null)
 		{ 
 			set();
 		}
 		yield return new WaitForSeconds(15f);
-		if (currentRecover != null)
+		// A power-up taken again runs on, and a later one still running is set again after this one
+		// ends, so that its effect and display stay.
+		if (currentRecover != null && lastCount[currentRecover] == current)
 		{
             currentRecover();
+			if (current != propCount)
+				activeSet();
 		}
 	}
 	//设置增益

@@ -89,10 +89,15 @@ public class FlightTests : GameFixture
 		Engine.Wait(0.6f);
 		Assert.Equal(100, gm.Energy);
 		Assert.Equal(1, gm.ObstNum);
-		Engine.Wait(14.5f);
+		Engine.Wait(8f);
+		Ahead(gm.lspfbProp[(int)TFElementProp.PropType.Shield], 3);
+		Engine.Wait(6.5f);
+		Assert.True(TFPropManager.instance.isShield);
+		Assert.True(TFRunPanel.instance.UI_PropMain.enabled);
+		Engine.Wait(9f);
 		Assert.False(TFPropManager.instance.isShield);
 		Assert.False(TFRunPanel.instance.UI_PropMain.enabled);
-		Assert.Equal(3, gm.PropNum);
+		Assert.Equal(4, gm.PropNum);
 	}
 
 	[Fact]
