@@ -75,8 +75,7 @@ public class TFSetPanel : MonoBehaviour
 				Volume.value -= 0.1f;
 				if(Volume.value < 0f)
 				Volume.value = 0f;
-				// Only the saved value changes here; BgAudio.volume is set from Volume only in
-				// Start.
+				BgAudio.volume = Volume.value;
 				PlayerPrefs.SetFloat("volume",Volume.value);
 			}
 		}
@@ -96,6 +95,7 @@ public class TFSetPanel : MonoBehaviour
 				Volume.value += 0.1f;
 				if(Volume.value > 1f)
 				Volume.value = 1f;
+				BgAudio.volume = Volume.value;
 				PlayerPrefs.SetFloat("volume",Volume.value);
 			}	
 		}

@@ -75,6 +75,7 @@ public class MenuTests : GameFixture
 		Assert.Equal(1f, PlayerPrefs.GetFloat("volume"));
 		Press(KeyCode.LeftArrow);
 		Assert.Equal(0.9f, PlayerPrefs.GetFloat("volume"), 3);
+		Assert.Equal(0.9f, Get<AudioSource>("BgAudio").volume, 3);
 		Assert.Equal(0f, PlayerPrefs.GetFloat("audio"));
 
 		Press(KeyCode.Return);
