@@ -28,13 +28,13 @@ public class TFWaterPeopel : MonoBehaviour {
 			if(Waters!=null)
 				Destroy(Waters);
 			animator.SetBool("over",true);
-			// Set before the status check, so a hero in any state gets followed.
-			Target = other.transform;
-			isFollow=true;
 			TFWaterHeroCtrl tc = other.GetComponent<TFWaterHeroCtrl>(); 
 			//如果此时人不是出来状态的话 就不起任何作用  而且交互由碰撞引发，所以打的当前的碰撞不响应
 			if(tc.curStatus!= TFWaterHeroCtrl.PLayerStatus.Out)
 				return;
+			// Only a hero that is out takes the person along.
+			Target = other.transform;
+			isFollow=true;
 			//携带着人返回
 			tc.GoBackOut();
 			//让人的挂件 没有碰撞
