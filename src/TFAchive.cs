@@ -183,7 +183,7 @@ public class TFAchive : MonoBehaviour {
 	}
 
 	void SelectArchive(int index){
-		SelectFrame.position=Sprite_Archive [index].gameObject.transform.position;
+		SelectFrame.position=Sprite_Archive [index].transform.position;
 	}
 	
 	public void NGUIBack(GameObject obj){

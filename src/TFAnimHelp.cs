@@ -16,11 +16,11 @@ public class TFAnimHelp:MonoBehaviour
             TweenScale.Begin(gameObject, 0.5f, scale1).animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 1), new Keyframe(1, 1, 1, 0));
             yield return new WaitForSeconds(1.8f);
 			renderer.material.mainTexture=Tex2;
-			gameObject.transform.localScale=Vector3.zero;
+			transform.localScale=Vector3.zero;
 			 TweenScale.Begin(gameObject, 0.5f, scale1).animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 1), new Keyframe(1, 1, 1, 0));
             yield return new WaitForSeconds(1.8f);
 			renderer.material.mainTexture=Tex1;
-			gameObject.transform.localScale=Vector3.zero;
+			transform.localScale=Vector3.zero;
 		}
     }
 	void Update()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class TFCtrlSeceltPannel : MonoBehaviour {
 	public static TFCtrlSeceltPannel Instance;
-	public UnityEngine.GameObject SelectPlayerPanel;
+	public GameObject SelectPlayerPanel;
 	public UISprite[] SelectPic = new UISprite[2];
 	public GameObject ArowPanel;
 	public GameObject HomePagePanel;

@@ -155,8 +155,8 @@ public class TFGameManager : MonoBehaviour
 		Vector3 scale=clounds[indx].transform.localScale;
 		GameObject tobj=Instantiate(clounds[indx],Vector3.zero,Quaternion.identity)as GameObject;
 		tobj.transform.parent=RootN;
-		tobj.transform.transform.localPosition=pos;
-		tobj.transform.transform.localScale=scale;		
+		tobj.transform.localPosition=pos;
+		tobj.transform.localScale=scale;		
 		int indx2=Random.Range (0,Balls.Length );
 		int px=Random.Range(-300,-150);
 		if(Random.value<0.5f)
@@ -167,8 +167,8 @@ public class TFGameManager : MonoBehaviour
 		Vector3 scale2=Balls[indx2].transform.localScale;
 		GameObject tobj2=Instantiate(Balls[indx2],Vector3.zero,Quaternion.identity)as GameObject;
 		tobj2.transform.parent=RootN;
-		tobj2.transform.transform.localPosition=pos2;
-		tobj2.transform.transform.localScale=scale2;	
+		tobj2.transform.localPosition=pos2;
+		tobj2.transform.localScale=scale2;	
 	}
     // Update is called once per frame
     void Update()

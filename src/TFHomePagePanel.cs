@@ -310,7 +310,7 @@ public class TFHomePagePanel:MonoBehaviour
 	private void StartGame()
 	{
 		SelectCtrl.SetActive(true);
-		transform.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 	
 }

@@ -66,27 +66,27 @@ public class TFSelectPlayerPanel : MonoBehaviour
   		if(NetData.Player1pActive)
 		{
 			Arrow[0].gameObject.SetActive(true);                                                //显示箭头
-			Arow01.gameObject.SetActive(true);
-			Arow01.transform.position =  Arrow[0].gameObject.transform.position;
-			Arow01.transform.localScale = Arrow[0].gameObject.transform.localScale;
+			Arow01.SetActive(true);
+			Arow01.transform.position =  Arrow[0].position;
+			Arow01.transform.localScale = Arrow[0].localScale;
 		}
 		else
 		{
 			Arrow[0].gameObject.SetActive(false);                                               //隐藏箭头
-			Arow01.gameObject.SetActive(false);
+			Arow01.SetActive(false);
 		}
 		
 		if(NetData.Player2pActive)
 		{
 			Arrow[1].gameObject.SetActive(true);
-			Arow02.gameObject.SetActive(true);
-			Arow02.transform.position =  Arrow[1].gameObject.transform.position;
-			Arow02.transform.localScale = Arrow[1].gameObject.transform.localScale;
+			Arow02.SetActive(true);
+			Arow02.transform.position =  Arrow[1].position;
+			Arow02.transform.localScale = Arrow[1].localScale;
 		}
 		else
 		{
 			Arrow[1].gameObject.SetActive(false);
-			Arow02.gameObject.SetActive(false);
+			Arow02.SetActive(false);
 		}
 		
 		//设置箭头位置

@@ -9,7 +9,7 @@ public class UmengManager : MonoBehaviour
 
 	private void Awake()
 	{
-		DontDestroyOnLoad(this.transform.gameObject);
+		DontDestroyOnLoad(gameObject);
 
 		Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
 	}
