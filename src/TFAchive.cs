@@ -92,7 +92,7 @@ public class TFAchive : MonoBehaviour {
 					ArchInfo[7]="完成100次救援任务";
 				}
 				// Example: 35 rescues is silver, and 35/50 fills the bar to 0.7.
-				UISprite_Line[0].fillAmount=(float)MinNum[0]/(float)MaxNum[0];
+				UISprite_Line[0].fillAmount=(float)MinNum[0]/MaxNum[0];
 			}else if(i==8){
 				MinNum[1]=ArchiveActive[8];
 				if(ArchiveActive[8]==0){
@@ -115,7 +115,7 @@ public class TFAchive : MonoBehaviour {
 					ArchName[8]="烈火雄心";
 					ArchInfo[8]="在火灾救援游戏中救援1000人";
 				}
-				UISprite_Line[1].fillAmount=(float)MinNum[1]/(float)MaxNum[1];
+				UISprite_Line[1].fillAmount=(float)MinNum[1]/MaxNum[1];
 			}else if(i==9){
 				MinNum[2]=ArchiveActive[9];
 				if(ArchiveActive[9]==0){
@@ -140,7 +140,7 @@ public class TFAchive : MonoBehaviour {
 				}
 
 			}
-			UISprite_Line[2].fillAmount=(float)MinNum[2]/(float)MaxNum[2];
+			UISprite_Line[2].fillAmount=(float)MinNum[2]/MaxNum[2];
 		}
 		for(int i=0;i<3;i++){
 			UILabel_Archive[i].text=MinNum[i].ToString()+"/"+MaxNum[i].ToString();

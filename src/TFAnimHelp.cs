@@ -12,12 +12,11 @@ public class TFAnimHelp:MonoBehaviour
     {
 		while (true)
 		{
-			Vector3 scale1 = new Vector3(1,1,1);
-            TweenScale.Begin(gameObject, 0.5f, scale1).animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 1), new Keyframe(1, 1, 1, 0));
+            TweenScale.Begin(gameObject, 0.5f, Vector3.one).animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 1), new Keyframe(1, 1, 1, 0));
             yield return new WaitForSeconds(1.8f);
 			renderer.material.mainTexture=Tex2;
 			transform.localScale=Vector3.zero;
-			 TweenScale.Begin(gameObject, 0.5f, scale1).animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 1), new Keyframe(1, 1, 1, 0));
+			 TweenScale.Begin(gameObject, 0.5f, Vector3.one).animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 1), new Keyframe(1, 1, 1, 0));
             yield return new WaitForSeconds(1.8f);
 			renderer.material.mainTexture=Tex1;
 			transform.localScale=Vector3.zero;

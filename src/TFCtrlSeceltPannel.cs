@@ -6,10 +6,10 @@ using UnityEngine;
 public class TFCtrlSeceltPannel : MonoBehaviour {
 	public static TFCtrlSeceltPannel Instance;
 	public GameObject SelectPlayerPanel;
-	public UISprite[] SelectPic = new UISprite[2];
+	public UISprite[] SelectPic = new UISprite[Playernum];
 	public GameObject ArowPanel;
 	public GameObject HomePagePanel;
-	public bool[] Selected = new bool[2];
+	public bool[] Selected = new bool[Playernum];
 	const int Playernum=2;
 	public NetData keydata;
 	// Use this for initialization

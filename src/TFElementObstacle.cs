@@ -77,10 +77,9 @@ public class TFElementObstacle : TFElementBase {
 					// Clears the Hit animation 0.1 seconds later on the stored runner.
 					this.Invoke("AnimBaclk" , 0.1f);
 
-					float fVolumn1= PlayerPrefs.GetFloat("volume");
 					AudioClip hitClip = Resources.Load("Audio/Hited") as AudioClip;
 
-					AudioSource.PlayClipAtPoint(hitClip , Camera.main.transform.position , fVolumn1);
+					AudioSource.PlayClipAtPoint(hitClip , Camera.main.transform.position , fVolumn);
 				}
 			}else
 			{

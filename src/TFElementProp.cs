@@ -53,10 +53,9 @@ public class TFElementProp : TFElementBase {
 			effect1.transform.localPosition = Vector3.zero;
 			Destroy(effect1 , 3);
 
-			float fVolumn1= PlayerPrefs.GetFloat("volume");
 			AudioClip lifeClip = Resources.Load("Audio/Recover") as AudioClip;
 			
-			AudioSource.PlayClipAtPoint(lifeClip , Camera.main.transform.position , fVolumn1);
+			AudioSource.PlayClipAtPoint(lifeClip , Camera.main.transform.position , fVolumn);
 			break;
 		case PropType.Shield:
 			TFPropManager.instance.SetShield();

@@ -516,8 +516,7 @@ public class TFGameManager : MonoBehaviour
 		// Ten or more bird hits records the Archive01 flag.
 		if(HitBirdNum>=10)
 		{
-			string Aname1="Archive01";
-			PlayerPrefs.SetInt(Aname1,1);
+			PlayerPrefs.SetInt("Archive01",1);
 		}
 		if(Players[0]!=null)
 		{

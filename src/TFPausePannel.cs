@@ -15,7 +15,7 @@ public class TFPausePannel : MonoBehaviour
 	void Start () 
 	{
 		keydata = NetData.Instance;
-		CheckSelect(2);
+		CheckSelect(SelectIndex);
 	}
 	
 	//按键反馈

@@ -57,7 +57,7 @@ public class TFRunPanel : MonoBehaviour {
 		{
 		GameObject objWeather=Instantiate(Weathers[ranw])as GameObject;
 			objWeather.transform.parent=Camera.main.transform;
-			objWeather.transform.localPosition=new Vector3(0,0,0);
+			objWeather.transform.localPosition=Vector3.zero;
 		}
 		
 	}

@@ -199,8 +199,7 @@ public class TFWaterHelpManager : MonoBehaviour
 		PlayerPrefs.SetInt(name7,temp);
 		if( cutCountTime <= 150)
 		{
-			string name0 = "Archive00";
-			PlayerPrefs.SetInt(name0,1);
+			PlayerPrefs.SetInt("Archive00",1);
 		}
 		
 		
