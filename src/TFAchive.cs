@@ -58,12 +58,12 @@ public class TFAchive : MonoBehaviour {
 			string name=Sprite_Archive [i].spriteName;
 			// The first six characters of the sprite name are the tier prefix being swapped, so
 			// every name needs at least six.
-			string tetx=name.Substring(0,6);
+			string prefix=name.Substring(0,6);
 			// Entries 0–6 are one-off: exactly 1 shows gold, anything else keeps the scene's
 			// sprite.
 			if(i<7){
 				if(ArchiveActive[i]==1){
-					Sprite_Archive[i].spriteName=name.Replace(tetx,"Golder");
+					Sprite_Archive[i].spriteName=name.Replace(prefix,"Golder");
 				}
 			}else if(i==7){
 				// Counters 7, 8 and 9 use slots 0, 1 and 2 of MinNum, MaxNum, the bars and the
@@ -76,17 +76,17 @@ public class TFAchive : MonoBehaviour {
 					ArchName[7]="救援高手";
 					ArchInfo[7]="完成30次救援任务";
 				}else if(ArchiveActive[7]<30){
-					Sprite_Archive[7].spriteName=name.Replace(tetx,"Copper");
+					Sprite_Archive[7].spriteName=name.Replace(prefix,"Copper");
 					MaxNum[0]=30;
 					ArchName[7]="救援高手";
 					ArchInfo[7]="完成30次救援任务";
 				}else if(ArchiveActive[7]<50){
-					Sprite_Archive[7].spriteName=name.Replace(tetx,"Silver");
+					Sprite_Archive[7].spriteName=name.Replace(prefix,"Silver");
 					MaxNum[0]=50;
 					ArchName[7]="救援达人";
 					ArchInfo[7]="完成50次救援任务";
 				}else{
-					Sprite_Archive[7].spriteName=name.Replace(tetx,"Golder");
+					Sprite_Archive[7].spriteName=name.Replace(prefix,"Golder");
 					MaxNum[0]=100;
 					ArchName[7]="救援大师";
 					ArchInfo[7]="完成100次救援任务";
@@ -100,17 +100,17 @@ public class TFAchive : MonoBehaviour {
 					ArchName[8]="火场救星";
 					ArchInfo[8]="在火灾救援游戏中救援300人";
 				}else if(ArchiveActive[8]<300){
-					Sprite_Archive[8].spriteName=name.Replace(tetx,"Copper");
+					Sprite_Archive[8].spriteName=name.Replace(prefix,"Copper");
 					MaxNum[1]=300;
 					ArchName[8]="火场救星";
 					ArchInfo[8]="在火灾救援游戏中救援300人";
 				}else if(ArchiveActive[8]<500){
-					Sprite_Archive[8].spriteName=name.Replace(tetx,"Silver");
+					Sprite_Archive[8].spriteName=name.Replace(prefix,"Silver");
 					MaxNum[1]=500;
 					ArchName[8]="火场英雄";
 					ArchInfo[8]="在火灾救援游戏中救援500人";
 				}else{
-					Sprite_Archive[8].spriteName=name.Replace(tetx,"Golder");
+					Sprite_Archive[8].spriteName=name.Replace(prefix,"Golder");
 					MaxNum[1]=1000;
 					ArchName[8]="烈火雄心";
 					ArchInfo[8]="在火灾救援游戏中救援1000人";
@@ -123,17 +123,17 @@ public class TFAchive : MonoBehaviour {
 					ArchName[9]="一掷千金";
 					ArchInfo[9]="累计消耗1000水晶";
 				}else if(ArchiveActive[9]<1000){
-					Sprite_Archive[9].spriteName=name.Replace(tetx,"Copper");
+					Sprite_Archive[9].spriteName=name.Replace(prefix,"Copper");
 					MaxNum[2]=1000;
 					ArchName[9]="一掷千金";
 					ArchInfo[9]="累计消耗1000水晶";
 				}else if(ArchiveActive[9]<5000){
-					Sprite_Archive[9].spriteName=name.Replace(tetx,"Silver");
+					Sprite_Archive[9].spriteName=name.Replace(prefix,"Silver");
 					MaxNum[2]=5000;
 					ArchName[9]="挥金如土";
 					ArchInfo[9]="累计消耗5000水晶";
 				}else{
-					Sprite_Archive[9].spriteName=name.Replace(tetx,"Golder");
+					Sprite_Archive[9].spriteName=name.Replace(prefix,"Golder");
 					MaxNum[2]=10000;
 					ArchName[9]="富甲天下";
 					ArchInfo[9]="累计消耗10000水晶";
@@ -188,8 +188,8 @@ public class TFAchive : MonoBehaviour {
 	
 	public void NGUIBack(GameObject obj){
 		// The clicked object's name must hold a two-digit index at characters 6 and 7.
-		int getDate=int.Parse(obj.name.Substring(6,2));
-		ShowArchive(getDate);
+		int index=int.Parse(obj.name.Substring(6,2));
+		ShowArchive(index);
 		state=1;
 	}
 

@@ -187,11 +187,11 @@ public class TFHomePagePanel:MonoBehaviour
 			{
 			    UIButton.current=SelectButtons[SelectIndex];
 		        EventDelegate.Execute(SelectButtons[SelectIndex].onClick);
-		        UIPlaySound a=SelectButtons[SelectIndex].GetComponent<UIPlaySound>();
-		        if(null!=a)
+		        UIPlaySound tempAudio=SelectButtons[SelectIndex].GetComponent<UIPlaySound>();
+		        if(null!=tempAudio)
 			    {
-			    a.volume = PlayerPrefs.GetFloat("volume", 1);
-			    a.Play();
+			    tempAudio.volume = PlayerPrefs.GetFloat("volume", 1);
+			    tempAudio.Play();
 			    }
 			    UIButton.current=null;
 			}
@@ -238,7 +238,7 @@ public class TFHomePagePanel:MonoBehaviour
 				break;
 			case "Honour":
 				if(state==0)
-				StartCoroutine(HourClick());
+				StartCoroutine(HonourClick());
 				break;
 			case "Shop":
 				state=5;
@@ -250,7 +250,7 @@ public class TFHomePagePanel:MonoBehaviour
 	
 	
 	
-	IEnumerator HourClick()
+	IEnumerator HonourClick()
 	{
 		state=1;
 		

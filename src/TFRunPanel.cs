@@ -30,7 +30,7 @@ public class TFRunPanel : MonoBehaviour {
 	public UISprite UI_PropMain;
 	public UISprite UI_PropLine;
 
-	int valestate = 1;
+	int starState = 1;
 
    public UISprite[] SpriteBirds=new UISprite[5];
 	
@@ -84,10 +84,10 @@ public class TFRunPanel : MonoBehaviour {
 		{
 			starts[0].spriteName="runstar2";
 			
-			// valestate steps 1→2→3→-1, so each star's highlight plays only once.
-			if(valestate==1)
+			// starState steps 1→2→3→-1, so each star's highlight plays only once.
+			if(starState==1)
 			{
-			   valestate=2;
+			   starState=2;
 			   StartCoroutine(ShowPP(1));
 			}
 		}
@@ -95,9 +95,9 @@ public class TFRunPanel : MonoBehaviour {
 		if(journeySlider.value>=0.5f)
 		{
 			starts[1].spriteName="runstar2";
-		if(valestate==2)
+		if(starState==2)
 			   {
-			   valestate=3;
+			   starState=3;
 			   StartCoroutine(ShowPP(2));
 			   }
 		}
@@ -107,9 +107,9 @@ public class TFRunPanel : MonoBehaviour {
 		if(journeySlider.value>=1f)
 		{
 			starts[2].spriteName="runstar2";
-			 if(valestate==3)
+			 if(starState==3)
 			   {
-			   valestate=-1;
+			   starState=-1;
 			   StartCoroutine(ShowPP(3));
 			   }
 		}
@@ -213,7 +213,7 @@ public class TFRunPanel : MonoBehaviour {
 		int times=0;
 		// Integer division leaves a shortfall (26225/50 = 524, and 50 steps reach only 26200), so
 		// the exact totals are written after the loop.
-		int deltscorea=mscore/50;
+		int deltascore=mscore/50;
 		int deltagold=mgold/50;
 		
 		// At least 1 per step, so small gold amounts still count up. Zero gold stays 0 because of
@@ -232,7 +232,7 @@ public class TFRunPanel : MonoBehaviour {
 			yield return new WaitForSeconds(0.05f);
 			times++;
 			if(getscore<mscore)
-				getscore+=deltscorea;
+				getscore+=deltascore;
 			
 			if(getgold<mgold)
 				getgold+=deltagold;

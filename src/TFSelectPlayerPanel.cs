@@ -273,16 +273,16 @@ public class TFSelectPlayerPanel : MonoBehaviour
 	}	
 	
 	//当前角色选择结点
-	public void ClickSelectCurrentPlayer(int inputkindex,int buttonindex)
+	public void ClickSelectCurrentPlayer(int playerindex,int buttonindex)
 	{
 		SelectChar[buttonindex].SetBool("Select1",true);
 		SelectChar[buttonindex].Play("idle02");
-		SelectedIndex[inputkindex] = buttonindex;
+		SelectedIndex[playerindex] = buttonindex;
 		ButtonSelected[buttonindex] = true;
 		SelectButtons[buttonindex].SetState(UIButtonColor.State.Pressed, false);
 		// Writes the pick into TFGameManager.curPlayerId, which the level reads to spawn the
 		// prefab.
-		TFGameManager.curPlayerId[inputkindex] = buttonindex;
+		TFGameManager.curPlayerId[playerindex] = buttonindex;
 		
 		UIPlaySound tempAudio = SelectButtons[buttonindex].GetComponent<UIPlaySound>();
 		if(null != tempAudio)

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Attaching this script to a camera will allow sharing of that camera's viewport by multiple scenes.
 /// Normally Unity only allows one 3D and one 2D scene, and they both share the same viewport.
-/// If you wanted to have multiple 3D scenes AND multiple 2D or N-Glui scenes, you would need this.
+/// If you wanted to have multiple 3D scenes AND multiple 2D or NGUI scenes, you would need this.
 /// </summary>
 
 [RequireComponent(typeof(Camera))]
